@@ -88,7 +88,7 @@ public class YoYoController : MonoBehaviour {
 				
 				ThirdParties.i.FlurryEvents("campaign : "+ThirdParties.i.ingame_promo_campaign);
 				ThirdParties.i.GA_LogScreen("campaign : "+ThirdParties.i.ingame_promo_campaign);
-				string url = ThirdParties.i.yoyoGamesList[ThirdParties.i.showYoyoCounter].game_Link;
+				string url = ThirdParties.i.yoyoGamesList[ThirdParties.i.showYoyoCounter].game_link;
 				Application.OpenURL(url);
 			}
 		}
