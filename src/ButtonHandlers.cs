@@ -7,17 +7,19 @@ public class ButtonHandlers : MonoBehaviour {
 
 	public void RequestBanner()
 	{
-		
+		ThirdParties.i.RequestBanner();
 	}
 
 	public void ShowBanner()
 	{
-
+		if(ThirdParties.bannerView != null)
+			ThirdParties.bannerView.Show();
 	}
 
 	public void HideBanner()
 	{
-
+		if(ThirdParties.bannerView != null)
+			ThirdParties.bannerView.Hide();
 	}
 
 	public void RequestInterstitial()
@@ -53,7 +55,7 @@ public class ButtonHandlers : MonoBehaviour {
 
 	public void GoogleLogin()
 	{
-
+		ThirdParties.i.AuthenticatePlayer();
 	}
 
 	public void ShowLeaderBoard()

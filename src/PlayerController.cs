@@ -409,6 +409,7 @@ public class PlayerController : MonoBehaviour
             SoundController._obj.PlayNormalFlyHit(true);
             GameManager.SetFliesCountAchievements(POINTS_FOR_COINS);
             GameManager.ACH_InAJumpFlies();
+            GameManager.ACH_NoSlowDown();
         }
 
         if (col.transform.tag == "GreedyPoints")
@@ -520,7 +521,7 @@ public class PlayerController : MonoBehaviour
         {
             tempPointsPosition.Add(GreedyPointsPposition[i]);
         }
-        for (int i = 0; i < tempPointsPosition.Count; i++)
+        while (tempPointsPosition.Count > 0)
         {
             int RandomIndex = UnityEngine.Random.Range(0, tempPointsPosition.Count);
             var tempGreedy = Instantiate(GreedyPoints.gameObject, tempPointsPosition[RandomIndex], Quaternion.identity) as GameObject;
@@ -726,6 +727,8 @@ public class PlayerController : MonoBehaviour
             Invoke("GenerateGoldenPoints", GoldenFlyResumeTime);
             GoldenFlyStartTime = Time.time;
         }
+        // Each time left is used once, so a later pause restarts only what was pending then.
+        resumeFreezeTime = resumeDeFreezeTime = FreezeBubbleResumeTime = GreedyBubbleResumeTime = GoldenFlyResumeTime = 0f;
     }
 
     /// <summary>
@@ -783,6 +786,7 @@ public class PlayerController : MonoBehaviour
             PlayerPrefs.SetInt("HIGH_SCORE", GameManager.HIGH_SCORE);
         }
         b_isPlayerDied = true;
+        GameManager.SetDeadCount();
         GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         GetComponent<Rigidbody2D>().gravityScale = 0;
 

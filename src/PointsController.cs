@@ -63,7 +63,7 @@ public class PointsController : MonoBehaviour {
     {
         if (b_pinpong)
         {
-            transform.position = new Vector3(transform.position.x, posY + Mathf.PingPong(Time.time * 0.75f,  -0.2f), transform.position.z);
+            transform.position = new Vector3(transform.position.x, posY + Mathf.PingPong(Time.time * 0.75f,  0.2f), transform.position.z);
         }
     }
 
