@@ -662,8 +662,9 @@ public class PlayerController : MonoBehaviour
 
         if (IsInvoking("GenerateGoldenPoints"))
         {
-            // GoldenFlyStartTime must be set every time the timer is scheduled, or this value
-            // drifts. A delay of 20 s started at 5 s and paused at 12 s leaves 13 s.
+            // GoldenFlyStartTime and GoldenFlyGenerationTime are set every time the timer is
+            // scheduled or resumed, or this value drifts. A delay of 20 s started at 5 s and
+            // paused at 12 s leaves 13 s; resumed at 20 s and paused again at 21 s, 12 s.
             GoldenFlyResumeTime = GoldenFlyGenerationTime - (Time.time - GoldenFlyStartTime);
             Debug.Log("GoldenFlyResumeTime  :  " + GoldenFlyResumeTime);
             CancelInvoke("GenerateGoldenPoints");
@@ -714,18 +715,21 @@ public class PlayerController : MonoBehaviour
         {
             Invoke("GenerateFreezeBubble", FreezeBubbleResumeTime);
             freezeStartTime = Time.time;
+            FreezeBubbleGenerationTime = FreezeBubbleResumeTime;
         }
 
         if (GreedyBubbleResumeTime > 0)
         {
             Invoke("GenerateGreedyBubble", GreedyBubbleResumeTime);
             GreedyBubbleStartTime = Time.time;
+            GreedyBubbleGenerationTime = GreedyBubbleResumeTime;
         }
 
         if (GoldenFlyResumeTime > 0)
         {
             Invoke("GenerateGoldenPoints", GoldenFlyResumeTime);
             GoldenFlyStartTime = Time.time;
+            GoldenFlyGenerationTime = GoldenFlyResumeTime;
         }
         // Each time left is used once, so a later pause restarts only what was pending then.
         resumeFreezeTime = resumeDeFreezeTime = FreezeBubbleResumeTime = GreedyBubbleResumeTime = GoldenFlyResumeTime = 0f;

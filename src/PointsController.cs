@@ -92,7 +92,8 @@ public class PointsController : MonoBehaviour {
         if (IsInvoking("DestroyPoints"))
         {
             // This is the remaining lifetime. For example, pausing 1.5 s after spawn leaves 4 -
-            // 1.5 = 2.5 s.
+            // 1.5 = 2.5 s. ResumeInvoke moves PointStartTime on by the pause, so a later pause
+            // counts only the time played.
             ResumeStartTime = 4f - (Time.time - PointStartTime);
             CancelInvoke("DestroyPoints");
         }
@@ -109,14 +110,14 @@ public class PointsController : MonoBehaviour {
         if (ResumeStartTime > 0f)
         {
             Invoke("DestroyPoints", ResumeStartTime);
-            ResumeStartTime = Time.time;
+            PointStartTime = Time.time - (4f - ResumeStartTime);
             InvokeRepeating("BlinkFlies", ResumeBlinkTime - 1f, 0.05f);
         }
 
         if (ResumeBlinkTime > 0f)
         {
             InvokeRepeating("BlinkFlies", ResumeBlinkTime + 1f, 0.05f);
-            ResumeBlinkTime = Time.time;
+            BlinkStartTime = Time.time - (4f - ResumeBlinkTime);
         }
 
        

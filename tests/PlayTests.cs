@@ -81,12 +81,7 @@ public class PlayTests : GameTest
 		Tap();
 		Until(() => frog.GoldenFly);
 		var golden = frog.GoldenFly;
-		var alphas = new List<float>();
-		for (int frame = 0; frame < 239; frame++)
-		{
-			Host.Frames(1);
-			alphas.Add(golden.GetComponent<SpriteRenderer>().color.a);
-		}
+		var alphas = Alphas(golden, 239);
 		Assert.All(alphas.Take(175), a => Assert.Equal(1f, a));
 		Assert.Contains(0f, alphas.Skip(180));
 		GameManager.EAT_GOLDEN_FLIES_COUNT = 3;
@@ -287,11 +282,12 @@ public class PlayTests : GameTest
 	{
 		var frog = Play();
 		Tap();
-		Host.Seconds(1f);
+		Host.Seconds(2f);
 		ButtonHandler._obj.PauseHandler();
 		Assert.True(frog.b_isGamePause && frog.pauseBg.activeSelf);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(frog.IsInvoking("GenerateGoldenPoints") || frog.IsInvoking("GenerateFreezeBubble"));
+		float freezeLeft = Left("FreezeBubbleResumeTime"), goldenLeft = Left("GoldenFlyResumeTime");
 		float paused = Time.time;
 		Host.Seconds(5f);
 		Assert.Equal(paused, Time.time);
@@ -309,9 +305,61 @@ public class PlayTests : GameTest
 		Assert.True(frog.resumeGameBoolean);
 		Assert.True(frog.IsInvoking("GenerateGoldenPoints") && frog.IsInvoking("GenerateFreezeBubble"));
 
+		// A second pause keeps only what is left after the play since the resume.
+		Host.Seconds(0.95f);
+		PauseAndResume(frog);
+		Assert.Equal(freezeLeft - 1f, Left("FreezeBubbleResumeTime"), 0.05f);
+		Assert.Equal(goldenLeft - 1f, Left("GoldenFlyResumeTime"), 0.05f);
+		float resumed = Time.time;
+		Until(() => Find("FreezeBubble(Clone)"));
+		Assert.Equal(freezeLeft - 1f, Time.time - resumed, 0.05f);
+		Host.Seconds(1f);
+		PauseAndResume(frog);
+		float greedyLeft = Left("GreedyBubbleResumeTime");
+		Host.Seconds(1f);
+		PauseAndResume(frog);
+		Assert.Equal(greedyLeft - 1f, Left("GreedyBubbleResumeTime"), 0.05f);
+
+		// A golden fly paused 1 s after it appears and again 0.5 s after the resume has 2.5 s left,
+		// and blinks in the last of them.
+		Until(() => frog.GoldenFly);
+		var golden = frog.GoldenFly;
+		Host.Seconds(1f);
+		PauseAndResume(frog);
+		Host.Seconds(0.5f);
+		PauseAndResume(frog);
+		var alphas = Alphas(golden, 144);
+		Assert.All(alphas.Take(84), a => Assert.Equal(1f, a));
+		Assert.Contains(0f, alphas.Skip(90));
+		Assert.True(golden);
+		Host.Seconds(0.2f);
+		Assert.True(golden == null);
+
 		Host.Background();
 		Assert.True(frog.b_isGamePause && AudioListener.pause);
 		Assert.Equal(0f, Time.timeScale);
+	}
+
+	// A sprite's alpha after each of the next frames.
+	static List<float> Alphas(GameObject sprite, int frames)
+	{
+		var alphas = new List<float>();
+		for (int frame = 0; frame < frames; frame++)
+		{
+			Host.Frames(1);
+			alphas.Add(sprite.GetComponent<SpriteRenderer>().color.a);
+		}
+		return alphas;
+	}
+
+	// The time left that the last pause logged for a timer.
+	static float Left(string timer) { return float.Parse(Host.Log.Last(l => l.StartsWith(timer)).Split(':')[1]); }
+
+	static void PauseAndResume(PlayerController frog)
+	{
+		ButtonHandler._obj.PauseHandler();
+		ButtonHandler._obj.ResumeGame();
+		Until(() => frog.resumeGameBoolean);
 	}
 
 	[Fact]
