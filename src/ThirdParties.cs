@@ -172,6 +172,15 @@ public class ThirdParties : MonoBehaviour {
 			{
 				localFbUsers.Add(new FbUser { userName = score.Key, userScore = score.Value.ToString() });
 			}
+			// An open TestScene drops its rows and builds one per player again, as on opening.
+			if(Application.loadedLevelName == "TestScene")
+			{
+				Transform grid = GameObject.Find("Grid").transform;
+				for(int n = 0; n < grid.childCount; n++)
+					Destroy(grid.GetChild(n).gameObject);
+				TestShutter._obj.SendMessage("Awake");
+				TestShutter._obj.SetLeaderBoardData();
+			}
 			int waiting = localFbUsers.Count;
 			foreach(FbUser user in localFbUsers)
 			{

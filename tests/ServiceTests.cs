@@ -146,13 +146,19 @@ public class ServiceTests : GameTest
 		Assert.Equal("12", row.GetChild(2).GetComponent<UILabel>().text);
 		Assert.Equal(-2f, row.position.y);
 
+		FB.Scores["Cy"] = 50;
 		Find("ButtonHandlers").GetComponent<ButtonHandlers>().FBLogin();
-		Assert.Same(users[2].userPic, row.GetChild(0).GetComponent<UITexture>().mainTexture);
+		Host.Frames(1);
+		Assert.Equal(4, grid.childCount);
+		Assert.Equal(new[] { "Ann", FB.UserName, "Cy", "Bob" }, Enumerable.Range(0, 4).Select(i => grid.GetChild(i).GetChild(1).GetComponent<UILabel>().text));
+		Assert.All(Enumerable.Range(0, 4), i => Assert.Same(users[i].userPic, grid.GetChild(i).GetChild(0).GetComponent<UITexture>().mainTexture));
+		Assert.Equal("50", grid.GetChild(2).GetChild(2).GetComponent<UILabel>().text);
 	}
 
 	[Fact]
 	public void J18_TestPanelButtons()
 	{
+		FB.Scores["Bao"] = 310;
 		Boot();
 		ButtonHandler._obj.FBLeaderBoard();
 		Host.Frames(1);
@@ -173,6 +179,8 @@ public class ServiceTests : GameTest
 			Host.Frames(1);
 			Assert.Contains(Host.Log, l => l.StartsWith(p.shows));
 		}
+		Assert.Null(Find("fconnect"));
+		Assert.Equal("Bao", Find("Grid").transform.GetChild(0).GetChild(1).GetComponent<UILabel>().text);
 	}
 
 	[Fact]

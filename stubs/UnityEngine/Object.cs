@@ -97,6 +97,7 @@ namespace UnityEngine
 		public string tag { get { return gameObject.tag; } }
 		public Camera camera { get { return GetComponent<Camera>(); } }
 		public T GetComponent<T>() { return gameObject.GetComponent<T>(); }
+		public void SendMessage(string methodName) { foreach (var c in gameObject.components.ToArray()) if (c is MonoBehaviour) Engine.Call(c, methodName); }
 		internal Component Copy() { return (Component)MemberwiseClone(); }
 	}
 
