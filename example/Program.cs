@@ -14,6 +14,7 @@ Host.Load(Scenes.First);
 Show("loading");
 Host.Seconds(3.2f);
 Show("best score " + Text("count"));
+if (GameObject.Find("UpdatePopup")) { Show("an update is on offer: no"); ButtonHandler._obj.NoHandler(); }
 
 ButtonHandler._obj.PlayButton();
 Host.Frames(1);

@@ -97,6 +97,7 @@ public static class Scenes
 		parties.isBannerActiveOutgame = 1;
 		parties.YoYoActive = 1;
 		parties.ingame_promo_campaign = "spring";
+		parties.b_isUpdatePupup = true;
 		for (int n = 1; n <= 3; n++)
 		{
 			parties.moreGamesList.Add(new PromoGame { game_no = n.ToString(), game_name = "Game " + n, game_link = "https://example.com/games/" + n, image = new Texture2D(64, 64) });
@@ -142,7 +143,7 @@ public static class Scenes
 		handler.patch = Make("Patch", active: false);
 		handler._parentTween = panel;
 		handler._scrollView = scrollView;
-		handler.updatePopup = Make("UpdatePopup");
+		handler.updatePopup = Make("UpdatePopup", active: false);
 
 		Add<MoreGamesData>("MoreGamesData");
 		var yoyo = Sprite("YoYo");

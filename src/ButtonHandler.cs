@@ -31,6 +31,7 @@ public class ButtonHandler : MonoBehaviour {
 			GameObject highObj =  GameObject.Find("count");
 			// StartScene must contain a "count" object with a UILabel, or this throws.
 			highObj.GetComponent<UILabel>().text = GameManager.HIGH_SCORE.ToString();
+			updatePopup.SetActive(ThirdParties.i.b_isUpdatePupup);
 			StartCoroutine(ShutterAnimation());
 		
 		}

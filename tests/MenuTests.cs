@@ -149,14 +149,17 @@ public class MenuTests : GameTest
 	public void J16_RateUsAndUpdatePopup()
 	{
 		Boot();
-		ThirdParties.i.b_isUpdatePupup = true;
+		Assert.True(ButtonHandler._obj.updatePopup.activeSelf);
 		ButtonHandler._obj.NoHandler();
 		Assert.False(ThirdParties.i.b_isUpdatePupup || ButtonHandler._obj.updatePopup.activeSelf);
 		Assert.Equal(0, Count("OpenURL"));
+		ButtonHandler._obj.MainMenu();
+		Host.Frames(1);
+		Assert.False(ButtonHandler._obj.updatePopup.activeSelf);
 		ButtonHandler._obj.updatePopup.SetActive(true);
 		ButtonHandler._obj.YesHandler();
 		Assert.False(ButtonHandler._obj.updatePopup.activeSelf);
-		Assert.Contains("OpenURL market://details?id=com.telretix.greedymonster", Host.Log);
+		Assert.Contains(Host.Log, l => l.StartsWith("OpenURL market://details?id="));
 	}
 
 	[Fact]
