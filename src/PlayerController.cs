@@ -199,7 +199,7 @@ public class PlayerController : MonoBehaviour
                             Invoke("GenerateFreezeBubble", FreezeBubbleGenerationTime);
                             GoldenFlyGenerationTime = Random.Range(15, 25);
 
-                            freezeStartTime = Time.time;
+                            FreezeBubbleStartTime = Time.time;
                             GoldenFlyStartTime = Time.time;
                             Invoke("GenerateGoldenPoints", GoldenFlyGenerationTime);
                             GeneratePoints();
@@ -271,7 +271,7 @@ public class PlayerController : MonoBehaviour
             GoldenFlyGenerationTime = Random.Range(15, 25);
             Invoke("GenerateGoldenPoints", GoldenFlyGenerationTime);
 
-            freezeStartTime = Time.time;
+            FreezeBubbleStartTime = Time.time;
             GoldenFlyStartTime = Time.time;
             GeneratePoints();
             BubbleSpawner._obj.GenerateBubble_FUNC();
@@ -672,9 +672,7 @@ public class PlayerController : MonoBehaviour
 
         if (IsInvoking("GenerateFreezeBubble"))
         {
-            // freezeStartTime is shared with the Freeze trigger, so this value depends on which of
-            // the two set it last.
-            FreezeBubbleResumeTime = FreezeBubbleGenerationTime - (Time.time - freezeStartTime);
+            FreezeBubbleResumeTime = FreezeBubbleGenerationTime - (Time.time - FreezeBubbleStartTime);
             CancelInvoke("GenerateFreezeBubble");
             Debug.Log("FreezeBubbleResumeTime  :  " + FreezeBubbleResumeTime);
         }
@@ -697,7 +695,7 @@ public class PlayerController : MonoBehaviour
         if (resumeDeFreezeTime > 0)
         {
             Invoke("DeFreezeDoors", resumeDeFreezeTime);
-            deFreeseStartTime = Time.time;
+            deFreeseStartTime = Time.time - (1f - resumeDeFreezeTime);
             InvokeRepeating("BlinkFreezeBubble", 0f, 0.05f);
         }
 
@@ -708,13 +706,13 @@ public class PlayerController : MonoBehaviour
             {
                 BubblesList[i].transform.GetChild(0).GetComponent<IceController>().resumeInvoke(resumeFreezeTime);
             }
-            freezeStartTime = Time.time;
+            freezeStartTime = Time.time - (3f - resumeFreezeTime);
         }
 
         if (FreezeBubbleResumeTime > 0)
         {
             Invoke("GenerateFreezeBubble", FreezeBubbleResumeTime);
-            freezeStartTime = Time.time;
+            FreezeBubbleStartTime = Time.time;
             FreezeBubbleGenerationTime = FreezeBubbleResumeTime;
         }
 
@@ -772,7 +770,7 @@ public class PlayerController : MonoBehaviour
         Invoke("GenerateGreedyBubble", GreedyBubbleGenerationTime);
         FreezeBubbleGenerationTime = Random.Range(15, 25);
         Invoke("GenerateFreezeBubble", FreezeBubbleGenerationTime);
-        freezeStartTime = Time.time;
+        FreezeBubbleStartTime = Time.time;
         GreedyBubbleStartTime = Time.time;
     }
 

@@ -35,7 +35,6 @@ public class PointsController : MonoBehaviour {
 
     void BlinkFlies()
     {
-        BlinkStartTime = Time.time;
         // The exact colour comparison holds because this method only ever assigns fully
         // transparent or fully opaque white.
         if (_renderer.color == new Color(1f, 1f, 1f, 0f))

@@ -44,6 +44,9 @@ public class PlayTests : GameTest
 		Assert.Equal(-1f, frog.transform.localScale.x);
 		Host.Seconds(4f);
 		Assert.Single(frog.BubblesList);
+		// The freeze-bubble timer, 10-14 s, counts from the hold 4 s ago.
+		ButtonHandler._obj.PauseHandler();
+		Assert.InRange(Left("FreezeBubbleResumeTime"), 5.9f, 10f);
 	}
 
 	[Fact]
@@ -288,6 +291,8 @@ public class PlayTests : GameTest
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(frog.IsInvoking("GenerateGoldenPoints") || frog.IsInvoking("GenerateFreezeBubble"));
 		float freezeLeft = Left("FreezeBubbleResumeTime"), goldenLeft = Left("GoldenFlyResumeTime");
+		// Freeze-bubble delays are whole seconds, counted from when their timer is set.
+		Assert.Equal(System.MathF.Round(freezeLeft), freezeLeft, 0.05f);
 		float paused = Time.time;
 		Host.Seconds(5f);
 		Assert.Equal(paused, Time.time);
@@ -306,33 +311,61 @@ public class PlayTests : GameTest
 		Assert.True(frog.IsInvoking("GenerateGoldenPoints") && frog.IsInvoking("GenerateFreezeBubble"));
 
 		// A second pause keeps only what is left after the play since the resume.
-		Host.Seconds(0.95f);
+		Host.Seconds(0.45f);
 		PauseAndResume(frog);
-		Assert.Equal(freezeLeft - 1f, Left("FreezeBubbleResumeTime"), 0.05f);
-		Assert.Equal(goldenLeft - 1f, Left("GoldenFlyResumeTime"), 0.05f);
+		Assert.Equal(freezeLeft - 0.5f, Left("FreezeBubbleResumeTime"), 0.05f);
+		Assert.Equal(goldenLeft - 0.5f, Left("GoldenFlyResumeTime"), 0.05f);
 		float resumed = Time.time;
 		Until(() => Find("FreezeBubble(Clone)"));
-		Assert.Equal(freezeLeft - 1f, Time.time - resumed, 0.05f);
+		Assert.Equal(freezeLeft - 0.5f, Time.time - resumed, 0.05f);
 		Host.Seconds(1f);
 		PauseAndResume(frog);
 		float greedyLeft = Left("GreedyBubbleResumeTime");
+		freezeLeft = Left("FreezeBubbleResumeTime");
+		Assert.Equal(System.MathF.Round(freezeLeft), freezeLeft, 0.05f);
+
+		// The freeze bubble hit 2 s after it came, a pause 1 s into the freeze and another 0.5 s
+		// after the resume: the next freeze bubble's timer counts from its coming, and the freeze
+		// keeps 1.5 s. Two pauses 0.5 s and 0.75 s into its 1 s blink leave 0.25 s of it.
+		Host.Seconds(1f);
+		Host.Trigger(frog.gameObject, Find("FreezeBubble(Clone)"));
+		var ice = frog.BubblesList[0].transform.GetChild(0).GetComponent<IceController>();
 		Host.Seconds(1f);
 		PauseAndResume(frog);
-		Assert.Equal(greedyLeft - 1f, Left("GreedyBubbleResumeTime"), 0.05f);
+		Assert.Equal(greedyLeft - 2f, Left("GreedyBubbleResumeTime"), 0.05f);
+		Assert.Equal(freezeLeft - 2f, Left("FreezeBubbleResumeTime"), 0.05f);
+		Host.Seconds(0.5f);
+		PauseAndResume(frog);
+		Host.Seconds(1.45f);
+		Assert.True(ice.IsInvoking("HideIce"));
+		Host.Seconds(0.55f);
+		Assert.False(ice.IsInvoking("HideIce"));
+		PauseAndResume(frog);
+		Host.Seconds(0.25f);
+		PauseAndResume(frog);
+		Host.Seconds(0.2f);
+		Assert.True(frog.b_isFreezed);
+		Host.Seconds(0.1f);
+		Assert.False(frog.b_isFreezed);
 
 		// A golden fly paused 1 s after it appears and again 0.5 s after the resume has 2.5 s left,
 		// and blinks in the last of them.
+		Until(() => frog.GoldenFly == null);
 		Until(() => frog.GoldenFly);
 		var golden = frog.GoldenFly;
 		Host.Seconds(1f);
 		PauseAndResume(frog);
 		Host.Seconds(0.5f);
 		PauseAndResume(frog);
-		var alphas = Alphas(golden, 144);
+		var alphas = Alphas(golden, 114);
 		Assert.All(alphas.Take(84), a => Assert.Equal(1f, a));
 		Assert.Contains(0f, alphas.Skip(90));
+		// Paused 3.4 s into its life, it blinks on after the resume and goes 0.6 s after.
+		PauseAndResume(frog);
+		alphas = Alphas(golden, 34);
+		Assert.True(alphas.Contains(0f) && alphas.Contains(1f));
 		Assert.True(golden);
-		Host.Seconds(0.2f);
+		Host.Seconds(0.1f);
 		Assert.True(golden == null);
 
 		Host.Background();
