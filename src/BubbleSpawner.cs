@@ -50,7 +50,7 @@ public class BubbleSpawner : MonoBehaviour {
 		yield return new WaitForSeconds(BubbleGenerationTime);
 		if(GameManager.IS_GAME_STARTED == true && PlayerController.instance.resumeGameBoolean == true)
 		{
-			if(PlayerController.instance.b_isGamePause == false  || PlayerController.instance.b_isFreezed == false)
+			if(PlayerController.instance.b_isGamePause == false  && PlayerController.instance.b_isFreezed == false)
 			{
 				// The integer upper bound is exclusive, giving 0..2. BubbleList and
 				// BubbleStartPosition each need at least three entries.

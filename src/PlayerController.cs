@@ -848,11 +848,10 @@ public class PlayerController : MonoBehaviour
         countDownCounter = 0;
         resumeGameBoolean = false;
         GetComponent<Rigidbody2D>().gravityScale = 0f;
-        // Velocity is stored only when it is non-zero, so a resting frog keeps the last stored
-        // value.
+        // Velocity is stored even when it is zero, so a resting frog stays at rest on resume.
+        PlayerCurVelocity = GetComponent<Rigidbody2D>().velocity;
         if (GetComponent<Rigidbody2D>().velocity != Vector2.zero)
         {
-            PlayerCurVelocity = GetComponent<Rigidbody2D>().velocity;
             GetComponent<Rigidbody2D>().velocity = Vector2.zero;
         }
         pauseBg.gameObject.SetActive(true);

@@ -115,7 +115,6 @@ public class PointsController : MonoBehaviour {
 
         if (ResumeBlinkTime > 0f)
         {
-            InvokeRepeating("BlinkFlies", ResumeBlinkTime + 1f, 0.05f);
             BlinkStartTime = Time.time - (4f - ResumeBlinkTime);
         }
 

@@ -76,7 +76,7 @@ public class YoYoController : MonoBehaviour {
 		if (Input.GetKeyDown (KeyCode.Mouse0)) 
 		{
 			RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.mousePosition), Vector2.zero);
-			if (hit.collider != null) 
+			if (hit.collider != null && hit.collider.gameObject == gameObject) 
 			{
 
 				// Taps are ignored while the more-games panel is open, so touching the panel never

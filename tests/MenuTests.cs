@@ -178,6 +178,10 @@ public class MenuTests : GameTest
 		Host.Press(point.x, point.y);
 		Assert.Contains("OpenURL https://example.com/promo/2", Host.Log);
 		Assert.Contains("GA screen campaign : spring", Host.Log);
+		// A tap on any other 2D collider leaves the promo closed.
+		var other = new GameObject("Other");
+		other.transform.position = Camera.main.ScreenToWorldPoint(new Vector3(240f, 100f, 0f));
+		other.AddComponent<Collider2D>();
 		Host.Press(240f, 100f);
 		ButtonHandler._obj.MoreGames();
 		Host.Press(point.x, point.y);

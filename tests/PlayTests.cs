@@ -310,9 +310,12 @@ public class PlayTests : GameTest
 		Assert.True(frog.resumeGameBoolean);
 		Assert.True(frog.IsInvoking("GenerateGoldenPoints") && frog.IsInvoking("GenerateFreezeBubble"));
 
-		// A second pause keeps only what is left after the play since the resume.
+		// A second pause keeps only what is left after the play since the resume, and the frog,
+		// at rest on a wall this time, stays at rest.
+		Host.Collide(frog.gameObject, Find("Right"));
 		Host.Seconds(0.45f);
 		PauseAndResume(frog);
+		Assert.Equal(Vector2.zero, frog.GetComponent<Rigidbody2D>().velocity);
 		Assert.Equal(freezeLeft - 0.5f, Left("FreezeBubbleResumeTime"), 0.05f);
 		Assert.Equal(goldenLeft - 0.5f, Left("GoldenFlyResumeTime"), 0.05f);
 		float resumed = Time.time;
