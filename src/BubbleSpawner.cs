@@ -55,7 +55,7 @@ public class BubbleSpawner : MonoBehaviour {
 				// The integer upper bound is exclusive, giving 0..2. BubbleList and
 				// BubbleStartPosition each need at least three entries.
 				int randomBubble = Random.Range(0,3);
-				int randomPosition = Random.Range(0,3);;
+				int randomPosition = Random.Range(0,3);
 				Vector3 instantiatePosition = BubbleStartPosition[randomPosition].transform.position;
 				int finalCount = PlayerController.instance.BubblesList.Count;
 				if(finalCount>0)

@@ -181,11 +181,10 @@ public class PlayerController : MonoBehaviour
 
         if (Input.GetKeyUp(KeyCode.Mouse0))
         {
-            var tempPos = (Vector2) Input.mousePosition;
             // The release that follows a resume is consumed here so it does not cause a jump.
             if (!b_isGameResumed)
             {
-                if (b_playerOnPlatform && tempPos.y < Screen.height * 0.8)
+                if (b_playerOnPlatform && Input.mousePosition.y < Screen.height * 0.8)
                 {
                     if(b_isFirstTap)
                     {
